@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class PlacedInSceneResults {
+    public GameObject parent;
+    public int objectsCreated;
+    public int objectsNotCreated;
+}
