@@ -376,7 +376,7 @@ public class UIWeaponUpgradeScreen : MonoBehaviour
 
     public void OpenPopup()
     {
-        UIWeaponUpgradePopup go = Finder.Get<UIWeaponUpgradePopup>();
+        UIWeaponUpgradePopup go = Locator.Get<UIWeaponUpgradePopup>();
         go.gameObject.SetActive(true);
         freeCubesButton.gameObject.SetActive(false);
     }

@@ -1,0 +1,5 @@
+public class AmmoPickupC17Proxy : ComponentProxy
+{
+    public int ammoToAdd;
+    public WeaponID weaponID;
+}

@@ -1,0 +1,5 @@
+public class AmmoPickupProxy : ComponentProxy
+{
+    public int ammoToAdd;
+    public int weaponNumber;
+}

@@ -1,0 +1,5 @@
+public class CharacterControllerProxy : ComponentProxy
+{
+    public float height;
+    public float radius;
+}

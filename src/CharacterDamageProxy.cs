@@ -1,0 +1,4 @@
+public class CharacterDamageProxy : ComponentProxy
+{
+    public float hitPoints;
+}

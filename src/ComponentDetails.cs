@@ -1,0 +1,5 @@
+public class ComponentDetails
+{
+    public string typeName;
+    public ComponentProxy proxy;
+}

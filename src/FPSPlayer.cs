@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class FPSPlayer : MonoBehaviour
+{
+    public void ApplyDamage(int damage)
+    {
+        throw new System.NotImplementedException();
+    }
+}

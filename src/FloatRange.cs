@@ -1,0 +1,14 @@
+using System;
+
+[Serializable]
+public struct FloatRange
+{
+    public float min;
+    public float max;
+
+    public FloatRange(float min, float max)
+    {
+        this.min = min;
+        this.max = max;
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class NavBlipReference : MonoBehaviour
+{
+    public Transform m_NavBlipReference;
+    public bool m_EdgeMode;
+}

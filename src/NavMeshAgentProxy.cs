@@ -1,0 +1,5 @@
+public class NavMeshAgentProxy : ComponentProxy
+{
+    public float height;
+    public float radius;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PlayerWeaponSettings : ScriptableObject
+{
+    public WeaponID[] Unlockables;
+}

@@ -1,0 +1,5 @@
+public class PrefabDetails
+{
+    public bool hasPrefab;
+    public string guid;
+}

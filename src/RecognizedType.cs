@@ -1,0 +1,20 @@
+public enum RecognizedType
+{
+    Unrecognized,
+    C10Enemy,
+    C16Enemy,
+    C10WeaponPickup,
+    C17WeaponPickup,
+    C10AmmoPickup,
+    C17AmmoPickup,
+    C10HealthPickup,
+    C10AmmoPickup1,
+    C17AmmoPickup1,
+    SpiderBotExplosives,
+    SpiderBotExplosivesWithSoundPlayer,
+    C16_3Bot,
+    C16_3Bot_WithoutRigidbody,
+    C10Bot,
+    RemoveBody,
+    WeaponPickUp
+}

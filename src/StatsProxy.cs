@@ -1,0 +1,5 @@
+public class StatsProxy : ComponentProxy
+{
+    public float health;
+    public float maxHealth;
+}

@@ -1,0 +1,7 @@
+using System;
+using UnityEngine;
+
+public class UIButton : MonoBehaviour
+{
+    public event Action up;
+}

@@ -1,0 +1,4 @@
+public class WeaponPickupC17Proxy : ComponentProxy
+{
+    public WeaponID weaponID;
+}

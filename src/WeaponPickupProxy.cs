@@ -1,0 +1,4 @@
+public class WeaponPickupProxy : ComponentProxy
+{
+    public int weaponNumber;
+}
