@@ -16,7 +16,7 @@ public static class MenuScene
 
         // The gun shop: each item is named after its gun, which keys its owned flag.
         GunItem("Shotgun", 200, -2f);
-        GunItem("AssaultRifle", 350, 2f);
+        GunItem("AssaultRifle", 250, 2f);
 
         // The level select. Levels are locked unless the scene unlocks them.
         GameObject select = Host.Make("LevelSelect", null, typeof(LevelSelectionManager), typeof(NewLevelSelectManager));
