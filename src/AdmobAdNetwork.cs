@@ -99,12 +99,13 @@ public static class AdmobAdNetwork
         }
     } 
 
-    /// <summary>
-    /// An index outside zoneID throws instead of returning null.
-    /// </summary>
     public static string GetZoneID(int index)
     {
         AdmobSettings settingsAsset = AdmobSettings.Instance;
+        if (index < 0 || index >= settingsAsset.zoneID.Length)
+        {
+            return null;
+        }
         return settingsAsset.zoneID[index];
     }
 }

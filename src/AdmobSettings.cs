@@ -6,10 +6,25 @@ public class AdmobSettings : ScriptableObject
 
     public string rewardedAd;
 
+    /// <summary>
+    /// One ad unit id per placement, in the order of AdCentral's slots.
+    /// </summary>
     public string[] zoneID;
 
+    private static AdmobSettings instance = null;
+
+    /// <summary>
+    /// The asset is fetched once and reused afterwards.
+    /// </summary>
     public static AdmobSettings Instance
     {
-        get { throw new System.NotImplementedException(); }
+        get
+        {
+            if (AdmobSettings.instance == null)
+            {
+                AdmobSettings.instance = AdNetworkSettingsHelper.GetResourceInstance<AdmobSettings>("_Scripts/Advertising", "Resources", "AdmobSettings", "asset");
+            }
+            return AdmobSettings.instance;
+        }
     }
 }

@@ -70,6 +70,10 @@ public static class AppLovinAdNetwork
     public static string GetZoneID(int index)
     {
         AppLovinSettings settingsAsset = AppLovinSettings.Instance;
+        if (index < 0 || index >= settingsAsset.zoneID.Length)
+        {
+            return null;
+        }
         return settingsAsset.zoneID[index];
     }
 }
