@@ -1,17 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// The player's block currency (cubes), kept in PlayerPrefs.
+/// </summary>
 public static class BlockCurrency
 {
+    private const string Key = "BlockCurrency";
+
     public static int Balance
     {
-        get { throw new System.NotImplementedException(); }
+        get { return PlayerPrefs.GetInt(Key, 0); }
     }
 
     public static void Add(int amount)
     {
-        throw new System.NotImplementedException();
+        PlayerPrefs.SetInt(Key, Balance + amount);
+        PlayerPrefs.Save();
     }
 
     public static void Remove(int amount)
     {
-        throw new System.NotImplementedException();
+        PlayerPrefs.SetInt(Key, Balance - amount);
+        PlayerPrefs.Save();
     }
 }

@@ -1,27 +1,44 @@
 using UnityEngine;
 
+/// <summary>
+/// A weapon on the shop's page. Ownership is kept through Data; clicking it selects it on the page.
+/// </summary>
 public class UIWeapon : MonoBehaviour
 {
     public WeaponID id;
     public WeaponStats stats;
 
+    [SerializeField] private WeaponAttachmentManager attachmentManager;
+    [SerializeField] private WeaponWorldSpacePage page;
+
     public WeaponAttachmentManager AttachmentManager
     {
-        get { throw new System.NotImplementedException(); }
+        get { return attachmentManager; }
     }
 
     public bool Unlocked
     {
-        get { throw new System.NotImplementedException(); }
+        get { return Data.WeaponUnlocked(id); }
     }
 
+    /// <summary>
+    /// Ownership is only ever granted: Data keeps no way to take it back.
+    /// </summary>
     public void Set(bool unlocked)
     {
-        throw new System.NotImplementedException();
+        if (unlocked)
+        {
+            Data.UnlockWeapon(id);
+        }
     }
 
     public void SetAttachment(WeaponUpgrade.ID id, bool unlocked, bool equipped)
     {
-        throw new System.NotImplementedException();
+        attachmentManager.SetAttachment(id, unlocked, equipped);
+    }
+
+    private void OnMouseUp()
+    {
+        page.Select(this);
     }
 }

@@ -1,6 +1,9 @@
 using System;
 using UnityEngine;
 
+/// <summary>
+/// A weapon the player can carry: its id and base values (fireRate is the time between shots).
+/// </summary>
 public class Weapon : MonoBehaviour
 {
     public WeaponID id;
