@@ -17,6 +17,7 @@ public static class WeaponUpgradeScene
         UIManager ui = UIRoot.Build();
         ui.GetComponentInChildren<UIMenu>().gameObject.SetActive(false);
         ui.gameObject.SetActive(false);
+        Host.Make("MonetizationSettings", null, typeof(UnitSpligForce.LoadMonetizationSettings));
 
         GameObject pageGo = Host.Make("WeaponPage", null, typeof(WeaponWorldSpacePage));
         WeaponWorldSpacePage page = pageGo.GetComponent<WeaponWorldSpacePage>();

@@ -13,7 +13,7 @@ public class WeaponUpgradeTests
     private static void Open(int cubes, params string[] owned)
     {
         Host.Run(new[] { "WeaponUpgrade", "pref BlockCurrency " + cubes }
-            .Concat(owned.Select(w => "pref WeaponUnlocked_" + w + " 1")).Append("frames 1").ToArray());
+            .Concat(owned.Select(w => "pref WeaponUnlocked_" + w + " 1")).Append("frames 2").ToArray());
     }
 
     private static void Click(params string[] names)
