@@ -1,14 +1,20 @@
 using UnityEngine;
 
+/// <summary>
+/// Holds the level's enemies as its children.
+/// </summary>
 public class EnemyManager : MonoBehaviour
 {
     public int Children
     {
-        get { throw new System.NotImplementedException(); }
+        get { return transform.childCount; }
     }
 
+    /// <summary>
+    /// The index-th enemy.
+    /// </summary>
     public Transform this[int index]
     {
-        get { throw new System.NotImplementedException(); }
+        get { return transform.GetChild(index); }
     }
 }

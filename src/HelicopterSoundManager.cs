@@ -1,14 +1,26 @@
 using UnityEngine;
 
+/// <summary>
+/// Plays the helicopter's explosion sounds through its AudioSource.
+/// </summary>
 public class HelicopterSoundManager : MonoBehaviour
 {
+    [SerializeField] private AudioClip bulletExplosionSound;
+    [SerializeField] private AudioClip helicopterExplosionSound;
+    private AudioSource audioSource;
+
+    void Awake()
+    {
+        audioSource = GetComponent<AudioSource>();
+    }
+
     public void PlaybulletExplosionSound()
     {
-        throw new System.NotImplementedException();
+        audioSource.PlayOneShot(bulletExplosionSound);
     }
 
     public void PlayHelicopterExplosionSound()
     {
-        throw new System.NotImplementedException();
+        audioSource.PlayOneShot(helicopterExplosionSound);
     }
 }
