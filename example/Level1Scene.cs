@@ -1,7 +1,8 @@
 // Builds the Level1 scene: just the objects its scripts look up or are given.
 // The helicopter takes off at the origin and patrols a square of waypoints at 10 m, climbing over
-// a tower on its first leg. The player walks slowly along +z towards the pit; the kill zone fills
-// the pit, and one enemy is dropped into it from above at the start. There is no player weapon.
+// a tower on its first leg, and hears the player on its second. The player walks slowly along -z
+// into the pit's kill zone (no gravity here: the walk ends in it); one enemy is dropped into it
+// from above at the start, another stands far off. There is no player weapon in this code base.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
