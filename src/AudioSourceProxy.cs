@@ -1,3 +1,6 @@
+using UnityEngine;
+
 public class AudioSourceProxy : ComponentProxy
 {
+    public AudioClip clip;
 }

@@ -1,3 +1,9 @@
+using UnityEngine;
+
 public class BoxColliderProxy : ComponentProxy
 {
+    public Vector3 center;
+    public Vector3 size;
+    public bool isTrigger;
+    public bool enabled;
 }

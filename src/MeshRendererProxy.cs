@@ -1,3 +1,6 @@
+using UnityEngine;
+
 public class MeshRendererProxy : ComponentProxy
 {
+    public Material[] sharedMaterials;
 }

@@ -1,3 +1,6 @@
+/// <summary>
+/// The prefab an exported object was made from, if any.
+/// </summary>
 public class PrefabDetails
 {
     public bool hasPrefab;

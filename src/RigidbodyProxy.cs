@@ -1,3 +1,6 @@
+using UnityEngine;
+
 public class RigidbodyProxy : ComponentProxy
 {
+    public Vector3 velocity;
 }
