@@ -126,4 +126,111 @@ public class ExporterTests
         Assert.Equal(6, placed.GetComponent<Enemy>()._speed.run);
         Assert.Same(growl, placed.GetComponent<AudioSource>().clip);
     }
+
+    [Fact]
+    public void Pickups_ConvertToC17AndPlace_WithTheirWeaponAndAmmo()
+    {
+        GameObject gun = new GameObject("Gun", typeof(BoxCollider), typeof(WeaponPickup), typeof(Rigidbody));
+        gun.GetComponent<WeaponPickup>().weaponNumber = 3;
+        GameObjectProxy c17 = WeaponPickupConversion.ConvertC10ToC17WeaponPickup(new GameObjectProxy(gun), P("T", typeof(BoxCollider), typeof(Rigidbody), typeof(WeaponPickupC17)));
+        Assert.Equal(RecognizedType.C17WeaponPickup, id.Identify(c17));
+        Assert.Equal(WeaponID.SniperRifle, Place(c17).GetComponent<WeaponPickupC17>().weaponID);
+
+        Type[] c10 = { typeof(BoxCollider), typeof(AmmoPickup), typeof(Rigidbody), typeof(MeshFilter), typeof(MeshRenderer) };
+        Type[] c17Ammo = { typeof(BoxCollider), typeof(Rigidbody), typeof(AmmoPickupC17), typeof(MeshFilter), typeof(MeshRenderer) };
+        GameObject ammo = new GameObject("Ammo", c10), ammo1 = new GameObject("Ammo1", c10.Take(3).ToArray());
+        foreach (AmmoPickup a in new[] { ammo, ammo1 }.Select(go => go.GetComponent<AmmoPickup>()))
+        {
+            (a.ammoToAdd, a.weaponNumber) = (12, 1);
+        }
+        GameObjectProxy[] converted =
+        {
+            AmmoPickupConversion.ConvertC10ToC17AmmoPickup(new GameObjectProxy(ammo), P("T", c17Ammo)),
+            AmmoPickupC17Conversion.ConvertC10ToC17AmmoPickup1(new GameObjectProxy(ammo1), P("T", c17Ammo.Take(3).ToArray())),
+        };
+        Assert.Equal(new[] { RecognizedType.C17AmmoPickup, RecognizedType.C17AmmoPickup1 }, converted.Select(id.Identify));
+        foreach (AmmoPickupC17 placed in converted.Select(p => Place(p).GetComponent<AmmoPickupC17>()))
+        {
+            Assert.Equal((12, WeaponID.Shotgun), (placed.ammoToAdd, placed.weaponID));
+        }
+    }
+
+    [Fact]
+    public void SpiderBots_ConvertFromC10AndFromC16_3ToC16()
+    {
+        GameObject bot = C10("Spider", typeof(AudioSource), typeof(ExplosiveObject), typeof(CharacterController), typeof(AI));
+        (bot.GetComponent<ExplosiveObject>().explosionDamage, bot.GetComponent<ExplosiveObject>().radius) = (70, 4);
+        Assert.Equal(RecognizedType.C10Bot, id.Identify(bot));
+        GameObjectProxy c16_3 = SpiderBotConversion.ConvertC10toC16SpiderBot(new GameObjectProxy(bot), P("T", C16Bot));
+        Assert.Equal(RecognizedType.C16_3Bot, id.Identify(c16_3));
+        Assert.Equal((70f, 4f), (Of<ExplosiveObjectProxy>(c16_3, 3).explosionDamage, Of<ExplosiveObjectProxy>(c16_3, 3).radius));
+        Assert.Equal((90f, 0.5f), (Of<EnemyProxy>(c16_3, 4)._speed.rotation, Of<NavMeshAgentProxy>(c16_3, 1).radius));
+
+        GameObjectProxy c16 = C16_3toC16SpiderBot.ConvertC16_3toC16SpiderBot(new GameObjectProxy(Place(c16_3)), P("T", C16Bot));
+        EnemyProxy e = Of<EnemyProxy>(c16, 4);
+        Assert.Equal((90f, 6f, true, 0.5f), (e._speed.rotation, e._speed.run, e._behaviour.explode, Of<NavMeshAgentProxy>(c16, 1).radius));
+        Assert.Equal(("Spider", new Vector3(1, 2, 3)), (c16.name, Of<TransformProxy>(c16, 0).localPosition));
+    }
+
+    [Fact]
+    public void PlaceInScene_UsesTheScenesEnemies_AndSkipsObjectsWithAnUnknownComponentType()
+    {
+        GameObject enemies = new GameObject("Enemies");
+        GameObjectProxyGroup group = new GameObjectProxyGroup(new[] { C10("A"), C10("B") });
+        group.objects[1].components[2].typeName = "AIv2";
+        PlacedInSceneResults r = group.PlaceInScene("Enemies");
+        Assert.Equal((enemies, 1, 1, 1), (r.parent, r.objectsCreated, r.objectsNotCreated, enemies.transform.childCount));
+        GameObject placed = enemies.transform.GetChild(0).gameObject;
+        Assert.Equal(group.objects[0], new GameObjectProxy(placed));
+        Assert.Equal(80, placed.GetComponent<CharacterDamage>().hitPoints);
+    }
+
+    [Fact]
+    public void References_ListTheAssetsAndThePrefabsThatConvertedObjectsKeep()
+    {
+        GameObject box = new GameObject("Box", typeof(MeshRenderer));
+        box.GetComponent<MeshRenderer>().sharedMaterials = new[] { skin, null };
+        Assert.Equal(new[] { "Skin Material", "Growl AudioClip", "Skin Material" },
+            new GameObjectProxyGroup(new[] { C10("A"), box }).GetAllAssetReferences().Select(a => a.name + " " + a.type));
+
+        GameObjectProxy old = new GameObjectProxy(C10("A"));
+        old.prefabDetails = new PrefabDetails { hasPrefab = true, guid = "abc" };
+        GameObjectProxy converted = C10toC16Enemy.ConvertC10ToC16Enemy(old, P("T", C16Enemy));
+        Assert.Equal(new[] { "abc" }, new GameObjectProxyGroup { objects = new[] { converted, P("N") } }.GetPrefabReferences());
+    }
+
+    [Fact]
+    public void ExtensionMethods_CompareListNameAndFindThePrimaryMaterial()
+    {
+        Assert.True(" a b\tc\n".EqualsAfterRemovingWhitespace("abc"));
+        Assert.False("ab".EqualsAfterRemovingWhitespace("abc"));
+        var d = new Dictionary<string, object> { ["hp"] = 80, ["name"] = "A" };
+        Assert.True(d.ContentEquals(new Dictionary<string, object> { ["name"] = "A", ["hp"] = 80 }));
+        Assert.False(d.ContentEquals(new Dictionary<string, object> { ["name"] = "A", ["hp"] = 81 }));
+        Assert.False(d.ContentEquals(null));
+        Assert.Equal("hp => 80; name => A; ", d.KeyValueString());
+
+        GameObject go = new GameObject("Bot", typeof(MeshRenderer));
+        Assert.Equal(new[] { "Transform", "MeshRenderer" }, go.GetComponentNames());
+        new GameObject("Body", typeof(SkinnedMeshRenderer)).transform.SetParent(go.transform);
+        go.SetPrimaryMaterial(skin);
+        go.SetPrimaryMaterial(null);
+        Assert.IsType<SkinnedMeshRenderer>(go.FindPrimaryRenderer());
+        Assert.Same(skin, go.FindPrimaryMaterial());
+        Assert.Null(go.GetComponent<MeshRenderer>().sharedMaterial);
+    }
+
+    [Fact]
+    public void IntegrationTestEx_PassesWithTheLog_OrFailsWithExpectedAndReceived()
+    {
+        List<string> log = new List<string>();
+        Application.LogCallback watch = (text, stack, type) => log.Add(text);
+        Application.logMessageReceived += watch;
+        IntegrationTestEx.PassIfEqual(3, 3);
+        Application.logMessageReceived -= watch;
+        Assert.True(IntegrationTest.passed);
+        Assert.Contains("Expected: 3\nReceived: 3\n", log);
+        IntegrationTestEx.PassIfEqual("a", "b");
+        Assert.Equal((false, "Expected: a\nReceived: b\n"), (IntegrationTest.passed, IntegrationTest.failReason));
+    }
 }
