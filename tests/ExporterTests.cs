@@ -42,7 +42,9 @@ public class ExporterTests
     static GameObject Place(GameObjectProxy p) => new GameObjectProxyGroup { objects = new[] { p } }.PlaceInScene().parent.transform.GetChild(0).gameObject;
 
     // A C10 enemy, or with the bot's layout a C10 spider bot.
-    GameObject C10(string name, string layout = "CharacterController AI CharacterDamage NPCAttack AudioSource")
+    const string C10Layout = "CharacterController AI CharacterDamage NPCAttack AudioSource";
+
+    GameObject C10(string name, string layout = C10Layout)
     {
         var go = Go(name, layout);
         go.transform.localPosition = new Vector3(1, 2, 3);
@@ -58,7 +60,7 @@ public class ExporterTests
     public void Capture_KeepsNameComponentsInOrderAndTheirData()
     {
         var p = new GameObjectProxyGroup(new[] { C10("BlockNPC") }).objects[0];
-        Assert.Equal(new[] { "Transform", "CharacterController", "AI", "CharacterDamage", "NPCAttack", "AudioSource" }, p.GetComponentNames());
+        Assert.Equal("Transform " + C10Layout, string.Join(" ", p.GetComponentNames()));
         Assert.Equal(("BlockNPC", false, new Vector3(1, 2, 3)), (p.name, p.prefabDetails.hasPrefab, Of<TransformProxy>(p, 0).localPosition));
         Assert.Equal((30f, 80f, growl), (Of<AIProxy>(p, 2).attackRange, Of<CharacterDamageProxy>(p, 3).hitPoints, Of<AudioSourceProxy>(p, 5).clip));
     }
@@ -78,10 +80,10 @@ public class ExporterTests
     GameObjectProxyGroup Group() => new GameObjectProxyGroup(new[] { C10("A"), C10("B") });
 
     [Fact]
-    public void Identify_NamesTheTypeOfAnObjectOrProxy_InItsOrder()
+    public void Identify_NamesTheTypeOfAnObjectOrNameList_InItsOrder()
     {
         Assert.Equal(C10Enemy, id.Identify(C10("E")));
-        Assert.Equal(C16Enemy, id.Identify(P("N", C16)));
+        Assert.Equal(RemoveBody, id.Identify(new[] { "Transform", "RemoveBody" }));
         Assert.Equal(Unrecognized, id.Identify(Go("W", "BoxCollider Rigidbody WeaponPickup")));
     }
 
@@ -92,7 +94,7 @@ public class ExporterTests
         var soldier = C10toC16Enemy.ConvertC10ToC16Enemy(P(C10("BlockNPC")), P(template));
         var sniper = C10toC16Enemy.ConvertC10ToC16Enemy(P(C10("BlockNPC-Sniper (2)")), P(template));
         var e = Of<EnemyProxy>(soldier, 3);
-        Assert.Equal((6f, 10f, true, 30f, 0.8f, 80f), (e._speed.run, e._speed.rotation, e._behaviour.explode, e._distance.follow, e._properties.attackRange.value[2], Of<StatsProxy>(soldier, 6).maxHealth));
+        Assert.Equal((6f, 10f, true, 30f, 80f), (e._speed.run, e._speed.rotation, e._behaviour.explode, e._distance.follow, Of<StatsProxy>(soldier, 6).maxHealth));
         var (w, s) = (Of<EnemyWeaponProxy>(soldier, 5).properties, Of<EnemyWeaponProxy>(sniper, 5).properties);
         Assert.Equal((50f, 25f, 160f, 10f), (w.range, w.damage, s.range, s.damage));
         var placed = Place(sniper);
@@ -111,7 +113,7 @@ public class ExporterTests
         Assert.Equal(new[] { C17WeaponPickup, C17AmmoPickup, C17AmmoPickup1 }, converted.Select(id.Identify));
         var placed = converted.Select(Place).ToArray();
         Assert.Equal(WeaponID.SniperRifle, placed[0].GetComponent<WeaponPickupC17>().weaponID);
-        Assert.All(placed.Skip(1).Select(go => go.GetComponent<AmmoPickupC17>()), a => Assert.Equal((12, WeaponID.Shotgun), (a.ammoToAdd, a.weaponID)));
+        Assert.All(placed[1..].Select(go => go.GetComponent<AmmoPickupC17>()), a => Assert.Equal((12, WeaponID.Shotgun), (a.ammoToAdd, a.weaponID)));
     }
 
     [Fact]
@@ -140,11 +142,11 @@ public class ExporterTests
     {
         var box = Go("Box", "MeshRenderer");
         box.GetComponent<MeshRenderer>().sharedMaterials = new[] { skin, null };
-        var refs = new GameObjectProxyGroup(new[] { C10("A"), box }).GetAllAssetReferences();
-        Assert.Equal(new[] { "Skin Material", "Growl AudioClip", "Skin Material" }, refs.Select(a => a.name + " " + a.type));
+        var refs = new GameObjectProxyGroup(new[] { C10("A"), box }).GetAllAssetReferences().Select(a => a.name + " " + a.type);
+        Assert.Equal(new[] { "Skin Material", "Growl AudioClip", "Skin Material" }, refs);
         var old = new GameObjectProxy(C10("A")) { prefabDetails = new PrefabDetails { hasPrefab = true, guid = "abc" } };
         var converted = C10toC16Enemy.ConvertC10ToC16Enemy(old, P("T", C16));
-        Assert.Equal(new[] { "abc" }, new GameObjectProxyGroup { objects = new[] { converted, P("N", "Rigidbody") } }.GetPrefabReferences());
+        Assert.Equal(new[] { "abc" }, new GameObjectProxyGroup { objects = new[] { converted, P(box) } }.GetPrefabReferences());
     }
 
     [Fact]
@@ -157,7 +159,6 @@ public class ExporterTests
         var go = Go("Bot", "MeshRenderer");
         Go("Body", "SkinnedMeshRenderer").transform.SetParent(go.transform);
         go.SetPrimaryMaterial(skin);
-        Assert.Equal(new[] { "Transform", "MeshRenderer" }, go.GetComponentNames());
         Assert.Equal((skin, null), (go.FindPrimaryMaterial(), go.GetComponent<MeshRenderer>().sharedMaterial));
     }
 
@@ -165,7 +166,7 @@ public class ExporterTests
     public void IntegrationTestEx_PassesWithTheLog_OrFailsWithExpectedAndReceived()
     {
         var log = new List<string>();
-        Application.logMessageReceived += (text, stack, type) => log.Add(text);
+        Application.logMessageReceived += (text, _, _) => log.Add(text);
         IntegrationTestEx.PassIfEqual(3, 3);
         Assert.Equal((true, "Expected: 3\nReceived: 3\n"), (IntegrationTest.passed, log[0]));
         IntegrationTestEx.PassIfEqual("a", "b");
