@@ -51,8 +51,8 @@ public class ComponentProxy
         return Describe(this);
     }
 
-    // Copies, by name, the members the proxy side's fields name; nested data is copied into
-    // the target's own objects and arrays are copied, so proxy and component share no data.
+    // Copies the members that the proxy's fields name, where the types fit; nested data goes into
+    // the target's own objects and arrays are copied, so that proxy and component share no data.
     private static void Copy(object from, object to, bool fromProxy)
     {
         foreach (FieldInfo field in (fromProxy ? from : to).GetType().GetFields())

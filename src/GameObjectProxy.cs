@@ -50,7 +50,9 @@ public class GameObjectProxy
             return false;
         }
 
+        // Inactive while its data is set, so that Awake finds the data as in a loaded scene.
         GameObject gameObject = new GameObject(name);
+        gameObject.SetActive(false);
         gameObject.transform.SetParent(parent, false);
         for (int i = 0; i < types.Length; i++)
         {
@@ -60,6 +62,7 @@ public class GameObjectProxy
                 components[i].proxy.ApplyTo(component);
             }
         }
+        gameObject.SetActive(true);
         return true;
     }
 
