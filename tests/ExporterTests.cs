@@ -24,6 +24,7 @@ public class ExplosiveObject : MonoBehaviour { public float explosionDamage = 70
 
 public class ExporterTests
 {
+    const string C10Layout = "CharacterController AI CharacterDamage NPCAttack AudioSource";
     const string C16 = "NavMeshAgent BoxCollider Enemy EnemyStateMachine EnemyWeapon Stats AudioSource Rigidbody";
     const string Bot = "NavMeshAgent BoxCollider ExplosiveObject Enemy EnemyStateMachine Stats AudioSource Rigidbody";
     const string Box = "BoxCollider Rigidbody ";
@@ -42,8 +43,6 @@ public class ExporterTests
     static GameObject Place(GameObjectProxy p) => new GameObjectProxyGroup { objects = new[] { p } }.PlaceInScene().parent.transform.GetChild(0).gameObject;
 
     // A C10 enemy, or with the bot's layout a C10 spider bot.
-    const string C10Layout = "CharacterController AI CharacterDamage NPCAttack AudioSource";
-
     GameObject C10(string name, string layout = C10Layout)
     {
         var go = Go(name, layout);
