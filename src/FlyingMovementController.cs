@@ -110,6 +110,8 @@ public class FlyingMovementController : MonoBehaviour
             searchingWaypointsPositionsArray[i] = searchingWaypointsList[i].transform.localPosition;
         }
         xValue = 0;
+        // The eight's x (sin t * cos t) peaks at 0.5, so shooting re-arms while it rises past minorXValueForShoot.
+        maximumXValueForShoot = 0.5f;
     }
 
     void Update()

@@ -74,7 +74,19 @@ public class CombatTests
     {
         GameObject heli = Level1(420);
         Assert.InRange(Player.hitPoints, 1, 99);
-        Engine.RunFrames(150);
+        // The eight keeps shooting ahead: more than the one burst of 5 it starts with.
+        GameObject[] bullets = Clones("HelicopterBullet");
+        int eightShots = 0;
+        for (int i = 0; i < 150; i++)
+        {
+            bool[] ready = bullets.Select(b => !b.activeSelf).ToArray();
+            Engine.RunFrames(1);
+            if ((int)Field(heli.GetComponent<FlyingMovementController>(), "attackType") == 1)
+            {
+                eightShots += bullets.Where((b, n) => ready[n] && b.activeSelf).Count();
+            }
+        }
+        Assert.True(eightShots > 5, eightShots + " shots in the eight");
         Assert.Equal(1, Field(heli.GetComponent<FlyingMovementController>(), "attackType"));
         Vector3 offset = heli.transform.position - Player.transform.position;
         Assert.InRange(offset.x * offset.x + offset.z * offset.z, 0f, 16f * 16f);
