@@ -270,7 +270,6 @@ namespace UnityEngine
                     continue;
                 }
                 bool ready = c.waitingFor is WaitForSeconds ? Time.now >= c.resumeAt - 1e-6
-                    : c.waitingFor is Coroutine other ? other.done
                     : endOfFrame || c.yieldFrame < Time.frameCount;
                 if (ready)
                 {

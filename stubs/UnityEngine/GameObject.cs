@@ -303,11 +303,6 @@ namespace UnityEngine
             Engine.StopCoroutines(c => c == routine);
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            Engine.StopCoroutines(c => c.routine == routine);
-        }
-
         public void StopAllCoroutines()
         {
             Engine.StopCoroutines(c => c.owner == this);

@@ -66,11 +66,6 @@ namespace UnityEngine
             return Engine.Instantiate(original);
         }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return (T)Engine.Instantiate(original);
-        }
-
         public static Object FindObjectOfType(Type type)
         {
             return Engine.FindAll(type, false).FirstOrDefault();
