@@ -162,7 +162,7 @@ namespace UnityEngine
         internal static IEnumerable<Object> FindAll(Type type, bool includeInactive)
         {
             return objects.Where(go => !go.destroyed && (includeInactive || go.activeInHierarchy))
-                .SelectMany(go => go.components.Where(type.IsInstanceOfType).Cast<Object>().Prepend(go))
+                .SelectMany(go => go.components.Cast<Object>().Prepend(go))
                 .Where(type.IsInstanceOfType).ToList();
         }
 
