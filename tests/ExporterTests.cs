@@ -4,24 +4,6 @@ using UnityEngine;
 using Xunit;
 using static RecognizedType;
 
-// The old and new versions' components, minimal, with data set.
-namespace UnityEngine
-{
-    public class CharacterController : Component { public float radius = 0.5f; }
-    public class NavMeshAgent : Behaviour { public float radius; }
-    public class MeshFilter : Component { }
-}
-public class AI : MonoBehaviour { public float attackRange = 30, runSpeed = 6, rotationSpeed = 90; public bool Mine = true; public Material skinMaterial; }
-public class NPCAttack : MonoBehaviour { public float damage = 25, range = 50; }
-public class Enemy : MonoBehaviour { public EnemyProxy.Speed _speed = new EnemyProxy.Speed(); }
-public class EnemyStateMachine : MonoBehaviour { }
-public class EnemyWeapon : MonoBehaviour { }
-public class WeaponPickup : MonoBehaviour { public int weaponNumber = 3; }
-public class WeaponPickupC17 : MonoBehaviour { public WeaponID weaponID; }
-public class AmmoPickup : MonoBehaviour { public int ammoToAdd = 12, weaponNumber = 1; }
-public class AmmoPickupC17 : MonoBehaviour { public int ammoToAdd; public WeaponID weaponID; }
-public class ExplosiveObject : MonoBehaviour { public float explosionDamage = 70; }
-
 public class ExporterTests
 {
     const string C10Layout = "CharacterController AI CharacterDamage NPCAttack AudioSource";
@@ -34,7 +16,7 @@ public class ExporterTests
 
     public ExporterTests() => Engine.Reset();
 
-    // Components named as the identifier names them: test, engine or game types.
+    // Components named as the identifier names them: the example's game-version, engine or game types.
     static GameObject Go(string name, string layout) => new GameObject(name, layout.Split(' ').Select(t =>
         new[] { typeof(AI), typeof(GameObject), typeof(Stats) }.Select(a => a.Assembly.GetType(t) ?? a.Assembly.GetType("UnityEngine." + t)).First(x => x != null)).ToArray());
     static GameObjectProxy P(GameObject go) => new GameObjectProxy(go);
@@ -47,12 +29,31 @@ public class ExporterTests
     {
         var go = Go(name, layout);
         go.transform.localPosition = new Vector3(1, 2, 3);
-        (go.GetComponent<AI>().skinMaterial, go.GetComponent<AudioSource>().clip) = (skin, growl);
+        var ai = go.GetComponent<AI>();
+        (ai.skinMaterial, ai.attackRange, ai.runSpeed, ai.rotationSpeed, ai.Mine) = (skin, 30, 6, 90, true);
+        (go.GetComponent<AudioSource>().clip, go.GetComponent<CharacterController>().radius) = (growl, 0.5f);
+        if (go.GetComponent<NPCAttack>() is NPCAttack a)
+        {
+            (a.damage, a.range) = (25, 50);
+        }
+        if (go.GetComponent<ExplosiveObject>() is ExplosiveObject e)
+        {
+            e.explosionDamage = 70;
+        }
         if (go.GetComponent<CharacterDamage>() is CharacterDamage d)
         {
             d.hitPoints = 80;
         }
         return go;
+    }
+
+    [Fact]
+    public void Example_PlacesTheConvertedObjectsUnderEnemies_AsTheyWereConverted()
+    {
+        Exporter.Run();
+        var placed = GameObject.Find("Enemies").transform;
+        Assert.Equal(new[] { C16Enemy, C16Enemy, C17AmmoPickup }, Enumerable.Range(0, placed.childCount).Select(i => id.Identify(placed.GetChild(i).gameObject)));
+        Assert.True(IntegrationTest.passed);
     }
 
     [Fact]
@@ -100,14 +101,29 @@ public class ExporterTests
         Assert.Equal((C16Enemy, 6f, 0f), (id.Identify(placed), placed.GetComponent<Enemy>()._speed.run, template.GetComponent<Enemy>()._speed.run));
     }
 
+    // A C10 weapon pickup of the sniper rifle, or an ammo pickup of 12 shotgun shells.
+    static GameObject Pickup(string name, string layout)
+    {
+        var go = Go(name, layout);
+        if (go.GetComponent<WeaponPickup>() is WeaponPickup w)
+        {
+            w.weaponNumber = 3;
+        }
+        if (go.GetComponent<AmmoPickup>() is AmmoPickup a)
+        {
+            (a.ammoToAdd, a.weaponNumber) = (12, 1);
+        }
+        return go;
+    }
+
     [Fact]
     public void Pickups_ConvertToC17AndPlace_WithTheirWeaponAndAmmo()
     {
         GameObjectProxy[] converted =
         {
-            WeaponPickupConversion.ConvertC10ToC17WeaponPickup(P("Gun", "BoxCollider WeaponPickup Rigidbody"), P("T", Box + "WeaponPickupC17")),
-            AmmoPickupConversion.ConvertC10ToC17AmmoPickup(P("Ammo", "BoxCollider AmmoPickup Rigidbody MeshFilter MeshRenderer"), P("T", Box + "AmmoPickupC17 MeshFilter MeshRenderer")),
-            AmmoPickupC17Conversion.ConvertC10ToC17AmmoPickup1(P("Ammo1", "BoxCollider AmmoPickup Rigidbody"), P("T", Box + "AmmoPickupC17")),
+            WeaponPickupConversion.ConvertC10ToC17WeaponPickup(P(Pickup("Gun", "BoxCollider WeaponPickup Rigidbody")), P("T", Box + "WeaponPickupC17")),
+            AmmoPickupConversion.ConvertC10ToC17AmmoPickup(P(Pickup("Ammo", "BoxCollider AmmoPickup Rigidbody MeshFilter MeshRenderer")), P("T", Box + "AmmoPickupC17 MeshFilter MeshRenderer")),
+            AmmoPickupC17Conversion.ConvertC10ToC17AmmoPickup1(P(Pickup("Ammo1", "BoxCollider AmmoPickup Rigidbody")), P("T", Box + "AmmoPickupC17")),
         };
         Assert.Equal(new[] { C17WeaponPickup, C17AmmoPickup, C17AmmoPickup1 }, converted.Select(id.Identify));
         var placed = converted.Select(Place).ToArray();

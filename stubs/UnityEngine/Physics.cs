@@ -1,5 +1,6 @@
 // Stand-in for Unity's physics: box colliders (as world-aligned bounds), raycasts, bodies moved by
 // their velocity each frame, and the trigger and collision messages sent when two start to overlap.
+// Character controllers and navigation agents keep only their sizes; mesh colliders hold nothing.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -35,6 +36,22 @@ namespace UnityEngine
             }
             return true;
         }
+    }
+
+    public class CharacterController : Collider
+    {
+        public float radius;
+        public float height;
+    }
+
+    public class MeshCollider : Collider
+    {
+    }
+
+    public class NavMeshAgent : Behaviour
+    {
+        public float radius;
+        public float height;
     }
 
     public class Rigidbody : Component
