@@ -1,6 +1,7 @@
 // Stand-ins for Unity's rendering, GUI, audio and animation surface: materials (per-renderer
-// copies on first access), renderers, mesh filters (no mesh), sprites, the camera's projection, the screen, GUI labels
-// kept per frame, and audio sources and animators that keep what they played or triggered.
+// copies on first access), renderers, mesh filters (no mesh), sprites, the camera's projection,
+// the screen, GUI labels kept per frame, and audio sources and animators that keep what they
+// played or triggered.
 using System.Collections.Generic;
 using System.Linq;
 
