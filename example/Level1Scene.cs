@@ -134,7 +134,7 @@ public static class Level1Scene
         GameObject go = Box(name, null, Vector3.zero, new Vector3(0.2f, 0.2f, 0.2f));
         go.layer = 2;
         go.AddComponent<Rigidbody>();
-        Set(go.AddComponent<HelicopterBullet>(), "damage", damage, "secondsForDestroy", 3f, "speed", 600f,
+        Set(go.AddComponent<HelicopterBullet>(), "damage", damage, "secondsForDestroy", 3f, "speed", 20f,
             "radiusForAreaDamage", 4f, "areaDamage", damage / 2f, "isBomb", isBomb);
         go.SetActive(false);
         return go;

@@ -45,6 +45,11 @@ public static class AppLovinAdNetwork
             return false;
         }
 
+        if (myApplovin == null)
+        {
+            return false;
+        }
+
         if (isIncentivized)
         {
             return PlayRewardedAd(zoneID);

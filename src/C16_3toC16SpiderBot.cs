@@ -43,6 +43,18 @@ public static class C16_3toC16SpiderBot {
         c16EnemyProxy._distance.listen = c16_3EnemyProxy._distance.listen;
         c16EnemyProxy._behaviour.explode = c16_3EnemyProxy._behaviour.explode;
 
+        // Copy ExplosiveObject
+        c16ExplosiveObjectProxy.explosionDamage = c16_3ExplosiveObjectProxy.explosionDamage;
+        c16ExplosiveObjectProxy.blastForce = c16_3ExplosiveObjectProxy.blastForce;
+        c16ExplosiveObjectProxy.damageDelay = c16_3ExplosiveObjectProxy.damageDelay;
+        c16ExplosiveObjectProxy.explosionHeight = c16_3ExplosiveObjectProxy.explosionHeight;
+        c16ExplosiveObjectProxy.radius = c16_3ExplosiveObjectProxy.radius;
+        c16ExplosiveObjectProxy.shockwaveHeight = c16_3ExplosiveObjectProxy.shockwaveHeight;
+
+        // Copy Stats
+        c16StatsProxy.health = c16_3StatsProxy.health;
+        c16StatsProxy.maxHealth = c16_3StatsProxy.maxHealth;
+
         // Copy AudioSource
         c16.components[7].proxy = c16_3AudioSourceProxy;
 

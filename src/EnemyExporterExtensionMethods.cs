@@ -38,7 +38,7 @@ public static class EnemyExporterExtensionMethods {
                 
             if (!secondContainsKey)
                 return false;
-            bool secondContainsSameValue = kvp.Value.Equals(second);
+            bool secondContainsSameValue = Equals(kvp.Value, second);
             if (!secondContainsSameValue)
                 return false;
         }

@@ -413,6 +413,7 @@ public class FlyingMovementController : MonoBehaviour
     {
         startMoving = false;
         startRotatingToPoint = false;
+        startChasingPlayer = false;
         startRotatingToSearchPoint = true;
         startAttacking = false;
     }

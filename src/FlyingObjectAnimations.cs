@@ -63,6 +63,7 @@ public class FlyingObjectAnimations : MonoBehaviour
     }
     public void StopTilts()
     {
+        StopAllCoroutines();
         StartCoroutine("ReturnToOriginalRotation");
     }
 

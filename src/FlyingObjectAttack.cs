@@ -96,13 +96,13 @@ public class FlyingObjectAttack : MonoBehaviour
     public bool AimToPlayer(Vector3 playerPosition)
     {
         float opp = transform.position.y - (playerPosition.y + heightOffset); 
-        float adj = Vector3.Distance(transform.position, playerPosition);
+        float adj = Vector3.Distance(new Vector3(transform.position.x, 0, transform.position.z), new Vector3(playerPosition.x, 0, playerPosition.z));
         float angleRadians = Mathf.Atan(opp / adj);
         float angleDegrees = (180f * angleRadians) / Mathf.PI;
         frontTiltDegrees = flyingObjectAnimations.GetFrontTiltDegrees();
         float angleValue = angleDegrees - frontTiltDegrees;
         angleValue = Mathf.Clamp(angleValue, minmumTurretRotation, maximumTurretRotation);
-        turrenGunTransform.localEulerAngles = new Vector3(angleValue, turrenGunTransform.localRotation.y, turrenGunTransform.localRotation.z);
+        turrenGunTransform.localEulerAngles = new Vector3(angleValue, turrenGunTransform.localEulerAngles.y, turrenGunTransform.localEulerAngles.z);
 
         Vector3 singleTurretForwardDirection = playerPosition - turrenGunTransform.position;
         Debug.DrawRay(turrenGunTransform.transform.position, singleTurretForwardDirection * attackRange, Color.magenta);
@@ -149,7 +149,7 @@ public class FlyingObjectAttack : MonoBehaviour
 
     public void Shoot2()
     {
-        turrenGunTransform.localEulerAngles = new Vector3(turretAngles, turrenGunTransform.rotation.y, turrenGunTransform.rotation.z);
+        turrenGunTransform.localEulerAngles = new Vector3(turretAngles, turrenGunTransform.localEulerAngles.y, turrenGunTransform.localEulerAngles.z);
 
         Debug.DrawRay(bulletInstantiationTransform.transform.position, bulletInstantiationTransform.forward * attackRange, Color.yellow);
         

@@ -42,8 +42,9 @@ public class FlyingObjectDamaged : MonoBehaviour
     {
         Debug.Log ("Taking damage");
         int damageAmount = damage * damageValue;
-        if(health > 0)
-           health -= damageAmount;
+        if(health <= 0)
+           return;
+        health -= damageAmount;
         if(flashCorountine != null)
             StopCoroutine(flashCorountine);
         

@@ -30,7 +30,7 @@ public class GameObjectProxyGroup {
 	}
 
 	public override bool Equals(object other) {
-		return Equals((GameObjectProxyGroup)other);
+		return Equals(other as GameObjectProxyGroup);
 	}
 
 	public bool Equals(GameObjectProxyGroup other) {

@@ -73,6 +73,7 @@ public class HelicopterAnimations : MonoBehaviour
     /// </summary>
     public void StopTilts()
     {
+        StopAllCoroutines();
         StartCoroutine("ReturnToOriginalRotation");
     }
 

@@ -59,7 +59,8 @@ public class HelicopterBullet : MonoBehaviour {
     void OnEnable () {
         StartCoroutine("DestroyBullet");
         startMoving = true;
-        GetComponent<Rigidbody>().velocity = transform.forward * speed * Time.deltaTime;
+        GetComponent<BoxCollider>().enabled = true;
+        GetComponent<Rigidbody>().velocity = transform.forward * speed;
     }
     
     /// <summary>

@@ -14,6 +14,6 @@ public static class IntegrationTestEx {
     }
 
     public static void PassIfEqual(object expected, object actual) {
-        ReportIfPasses(expected, actual, expected.Equals(actual));
+        ReportIfPasses(expected, actual, Equals(expected, actual));
     }
 }

@@ -53,6 +53,9 @@ public class LeaderboardUserDataManager : MonoBehaviour
         else {
             PlayGamesPlatform.Instance.LoadScores(leaderboardID, LeaderboardStart.TopScores, 25, LeaderboardCollection.Public, TimeSpan, (LeaderboardScoreData data) => {
                 playerScore = data.PlayerScore;
+                if (playerScore == null) {
+                    return;
+                }
 
                 ranks[index] = playerScore.rank.ToString();
                 scores[index] = playerScore.formattedValue.ToString();

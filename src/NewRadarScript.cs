@@ -73,6 +73,7 @@ public class NewRadarScript : MonoBehaviour
 
         if (char.IsNumber (SceneManagement.Name [5]) || SceneManagement.Name == "Tutorial") {	// This radar is intented to work only on dynamic maps
             ClearRadar ();
+            StopAllCoroutines ();
             player = Locator.Get<FPSPlayer> ();
             enemyManager = Locator.Get<EnemyManager> ();
 
@@ -99,6 +100,7 @@ public class NewRadarScript : MonoBehaviour
 
         if (char.IsNumber (SceneManagement.Name [5]) || SceneManagement.Name == "Tutorial") {	// This radar is intented to work only on dynamic maps
             ClearRadar ();
+            StopAllCoroutines ();
             player = Locator.Get<FPSPlayer> ();
             enemyManager = Locator.Get<EnemyManager> ();
 

@@ -74,6 +74,7 @@ public class UIWeaponUpgradeScreen : MonoBehaviour
         freeCubesButton.up -= FreeCubesAd;
         plusButton.up -= PlusButtonAd;
         magicButton.up -= AddCubes;
+        buyWeaponButton.up -= BuyWeapon;
         page.onWeaponSelected -= OnWeaponSelected;
     }
 

@@ -1,6 +1,7 @@
 // Stand-in for Google Play Games (GooglePlayGames, GooglePlayGames.BasicApi): no sign-in or
 // leaderboard service is reached. The local user signs in at once; LoadScores answers the local
-// user's entry ranked among the scores held here for that leaderboard (none: rank 0, value 0).
+// user's entry ranked among the scores held here for that leaderboard, or no entry (null) where the
+// local user has no score on it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -107,10 +108,10 @@ namespace GooglePlayGames
         {
             Dictionary<string, long> scores;
             long mine;
-            PlayGamesScore entry = new PlayGamesScore { leaderboardID = leaderboardId, userID = user.id };
+            PlayGamesScore entry = null;
             if (boards.TryGetValue(leaderboardId, out scores) && scores.TryGetValue(user.id, out mine))
             {
-                entry.value = mine;
+                entry = new PlayGamesScore { leaderboardID = leaderboardId, userID = user.id, value = mine };
                 entry.rank = 1 + scores.Values.Count(v => v > mine);
             }
             callback(new LeaderboardScoreData { PlayerScore = entry });

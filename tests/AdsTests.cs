@@ -149,6 +149,13 @@ public class AdsTests : IDisposable
         typeof(AdmobAdNetwork).GetField("interstitial", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, new InterstitialAd("never-loaded"));
         Assert.False(AdmobAdNetwork.PlayAd("Ad1Launch", false));
         Assert.Contains("Log: <color=red>AdMob Ad Fail</color>", log);
+        // With an empty SDK key AppLovin is never set up and shows nothing.
+        string key = AppLovinSettings.Instance.SDKKey;
+        AppLovinSettings.Instance.SDKKey = "";
+        AppLovinAdNetwork.myApplovin = null;
+        Ready();
+        AppLovinSettings.Instance.SDKKey = key;
+        Assert.False(AppLovinAdNetwork.PlayAd("Ad1Launch", false));
     }
 
     [Fact]

@@ -66,6 +66,16 @@ public class CombatTests
         Engine.RunFrames(40);
         Assert.Equal("SEARCH", State(heli));
         Assert.Equal("WayPoints", Host.Find("SearchPoint").transform.parent.name);
+        // Searching straight after a chase first turns in place towards the search point.
+        FlyingMovementController move = heli.GetComponent<FlyingMovementController>();
+        heli.GetComponent<FlyingObjectStatesController>().SetStartState(false);
+        move.StartChaseState();
+        Engine.RunFrames(1);
+        move.StartSearchState();
+        Vector3 at = heli.transform.position;
+        Engine.RunFrames(3);
+        Assert.Equal(at.x, heli.transform.position.x, 2);
+        Assert.Equal(at.z, heli.transform.position.z, 2);
         Assert.Empty(faults);
     }
 
@@ -107,6 +117,7 @@ public class CombatTests
         Engine.RunFrames(1);
         Assert.True(heli);
         heli.SendMessage("ApplyDamage", 5);
+        heli.SendMessage("ApplyDamage", 5);
         Engine.RunFrames(1);
         Assert.False(heli);
         GameObject[] cubes = Clones("Cube");
@@ -127,6 +138,9 @@ public class CombatTests
         }
         Assert.True(exploded);
         Assert.Equal(10, Clones("HelicopterBullet").Length);
+        // Launched at their speed in m/s.
+        HelicopterBullet first = Clones("HelicopterBullet")[0].GetComponent<HelicopterBullet>();
+        Assert.Equal((float)Field(first, "speed"), first.GetComponent<Rigidbody>().velocity.magnitude, 2);
         // Direct hits take 2 hit points, area damage from a miss nearby 1.
         int[] hp = log.Where(l => l.StartsWith("Player hit points: ")).Select(l => int.Parse(l.Substring(19))).Prepend(100).ToArray();
         Assert.Equal(new[] { 1, 2 }, hp.Zip(hp.Skip(1), (a, b) => a - b).Distinct().OrderBy(d => d));
@@ -147,6 +161,15 @@ public class CombatTests
         old.StartFrontTilt();
         Engine.RunFrames(25);
         Assert.Equal(20f, Host.Find("Helicopter_anim").transform.eulerAngles.x, 1);
+        // A tilt stopped before its peak comes back level and stays there.
+        FlyingObjectAnimations tilts = new GameObject("Body").AddComponent<FlyingObjectAnimations>();
+        Host.Set(tilts, "helicopterTransform", tilts.transform);
+        Host.Set(tilts, "frontTiltDegrees", 10f);
+        tilts.StartFrontTilt();
+        Engine.RunFrames(1);
+        tilts.StopTilts();
+        Engine.RunFrames(15);
+        Assert.Equal(0f, tilts.transform.eulerAngles.x, 1);
         Assert.Empty(faults);
     }
 
@@ -211,6 +234,12 @@ public class CombatTests
         Engine.RunFrames(1);
         Assert.False(guard || falling);
         Assert.Equal("HelicopterExplosion", heli.GetComponent<AudioSource>().played.Single().name);
+        // Back from the pool, the bomb that met an enemy hits again.
+        bomb.SetActive(false);
+        bomb.transform.position = Player.transform.position - new Vector3(0, 0, 0.3f);
+        bomb.SetActive(true);
+        Engine.RunFrames(1);
+        Assert.Equal("Player Hit!!", log.Last());
         Assert.Empty(faults);
     }
 

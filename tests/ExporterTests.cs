@@ -136,9 +136,11 @@ public class ExporterTests
     {
         var bot = C10("Spider", "AudioSource ExplosiveObject CharacterController AI");
         var c16_3 = SpiderBotConversion.ConvertC10toC16SpiderBot(P(bot), P("T", Bot));
+        (Of<StatsProxy>(c16_3, 6).health, Of<StatsProxy>(c16_3, 6).maxHealth) = (40, 40);
         var c16 = C16_3toC16SpiderBot.ConvertC16_3toC16SpiderBot(P(Place(c16_3)), P("T", Bot));
         Assert.Equal((C10Bot, C16_3Bot, 70f), (id.Identify(bot), id.Identify(c16_3), Of<ExplosiveObjectProxy>(c16_3, 3).explosionDamage));
         Assert.Equal(("Spider", new Vector3(1, 2, 3), 90f, 0.5f), (c16.name, Of<TransformProxy>(c16, 0).localPosition, Of<EnemyProxy>(c16, 4)._speed.rotation, Of<NavMeshAgentProxy>(c16, 1).radius));
+        Assert.Equal((70f, 40f, 40f), (Of<ExplosiveObjectProxy>(c16, 3).explosionDamage, Of<StatsProxy>(c16, 6).health, Of<StatsProxy>(c16, 6).maxHealth));
     }
 
     [Fact]
@@ -170,6 +172,8 @@ public class ExporterTests
         var d = new Dictionary<string, object> { ["hp"] = 80, ["n"] = "A" };
         Assert.True(d.ContentEquals(new Dictionary<string, object> { ["n"] = "A", ["hp"] = 80 }) && " a b\tc\n".EqualsAfterRemovingWhitespace("abc"));
         Assert.Equal((false, "hp => 80; n => A; "), (d.ContentEquals(new Dictionary<string, object> { ["hp"] = 80 }), d.KeyValueString()));
+        Assert.Equal((true, false), (new Dictionary<string, object> { ["m"] = null }.ContentEquals(new Dictionary<string, object> { ["m"] = null }),
+            new Dictionary<string, object> { ["m"] = null }.ContentEquals(new Dictionary<string, object> { ["m"] = 1 })));
 
         var go = Go("Bot", "MeshRenderer");
         Go("Body", "SkinnedMeshRenderer").transform.SetParent(go.transform);

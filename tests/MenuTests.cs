@@ -131,9 +131,9 @@ public class MenuTests
         Assert.Equal("2", TextOf("Rank1"));
         Assert.Equal("1200", TextOf("Score1"));
         Assert.Equal("1", TextOf("Rank2"));
-        // Only other players' scores on this board: the local user has rank 0 and value 0.
-        Assert.Equal("0", TextOf("Rank3"));
-        Assert.Equal("0", TextOf("Score3"));
+        // Only other players' scores on this board: the local user has no entry, and it stays empty.
+        Assert.Null(TextOf("Rank3"));
+        Assert.Null(TextOf("Score3"));
     }
 
     [Fact]
