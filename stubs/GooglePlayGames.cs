@@ -111,8 +111,7 @@ namespace GooglePlayGames
             PlayGamesScore entry = null;
             if (boards.TryGetValue(leaderboardId, out scores) && scores.TryGetValue(user.id, out mine))
             {
-                entry = new PlayGamesScore { leaderboardID = leaderboardId, userID = user.id, value = mine };
-                entry.rank = 1 + scores.Values.Count(v => v > mine);
+                entry = new PlayGamesScore { leaderboardID = leaderboardId, userID = user.id, value = mine, rank = 1 + scores.Values.Count(v => v > mine) };
             }
             callback(new LeaderboardScoreData { PlayerScore = entry });
         }
