@@ -28,16 +28,16 @@ public class CascadeTesterManager : MonoBehaviour
     public void ToggleLeftColumn()
 	{
 		this.leftColumn.SetActive(!this.leftColumn.activeSelf);
-		this.UpdateDebugginRect();
+		this.UpdateDebuggingRect();
 	}
 
 	private void ActiveToggleLeftColumn(bool value)
 	{
 		this.leftColumn.SetActive(value);
-		this.UpdateDebugginRect();
+		this.UpdateDebuggingRect();
 	}
 
-	private void UpdateDebugginRect()
+	private void UpdateDebuggingRect()
 	{
 		// With the column shown, the rect's left anchor follows the column's right edge; otherwise
 		// it sits at 10% of the parent. The left offset is zeroed either way.

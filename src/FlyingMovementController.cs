@@ -55,7 +55,7 @@ public class FlyingMovementController : MonoBehaviour
     [Tooltip("The movement speed for the helicopter, is different from the global movement speed")]
     [SerializeField] private float eightMovementSpeed = 1.0f;
     [SerializeField] private float offsetFollow = 1.0f;
-    private float heigth = 20.0f;
+    private float height = 20.0f;
     private bool rotateTowardsPlayer = true;
     private Transform _transform;
     private Vector3 _tr;
@@ -77,7 +77,7 @@ public class FlyingMovementController : MonoBehaviour
     private float originalDistanceTowardsPlayer;
     private Vector3 firstPositionToEight;
     private bool firstMovementToEight = true;
-    private bool getFirstPositionTiEight = true;
+    private bool getFirstPositionToEight = true;
 
     private bool startLanding, startMoving, startRotatingToPoint, startCheckingObstacles, startChasingPlayer, startSearching,
         startRotatingToSearchPoint, setParent, startEightMovement, startAttacking, canShoot = true;
@@ -405,7 +405,7 @@ public class FlyingMovementController : MonoBehaviour
         this.attackType = attackType;
         startAttacking = true;
         flyingObjectAnimations.StartFrontTilt();
-        getFirstPositionTiEight = true;
+        getFirstPositionToEight = true;
         firstMovementToEight = true;
     }
 
@@ -443,9 +443,9 @@ public class FlyingMovementController : MonoBehaviour
                 break;
 
             case 1:
-                if (getFirstPositionTiEight)
+                if (getFirstPositionToEight)
                 {
-                    getFirstPositionTiEight = false;
+                    getFirstPositionToEight = false;
                     GetFirstPositionToEight();
                 }
                 EightMovement();
@@ -455,13 +455,13 @@ public class FlyingMovementController : MonoBehaviour
 
     private void GetFirstPositionToEight()
     {
-        heigth = transform.position.y;
-        firstPositionToEight = new Vector3(Mathf.Sin(t) * Mathf.Cos(t) * size + playerTransform.position.x, heigth, Mathf.Sin(t) * size + playerTransform.position.z);
+        height = transform.position.y;
+        firstPositionToEight = new Vector3(Mathf.Sin(t) * Mathf.Cos(t) * size + playerTransform.position.x, height, Mathf.Sin(t) * size + playerTransform.position.z);
     }
 
     private void EightMovement()
     {
-        heigth = transform.position.y;
+        height = transform.position.y;
         if (firstMovementToEight)
         {
             FirstMovementToEight();
@@ -469,10 +469,10 @@ public class FlyingMovementController : MonoBehaviour
         else
         {
             t += eightMovementSpeed * Time.deltaTime;
-            _trfollowObj = new Vector3(Mathf.Sin(t + offsetFollow) * Mathf.Cos(t + offsetFollow) * size + playerTransform.position.x, heigth, Mathf.Sin(t + offsetFollow) * size + playerTransform.position.z);
+            _trfollowObj = new Vector3(Mathf.Sin(t + offsetFollow) * Mathf.Cos(t + offsetFollow) * size + playerTransform.position.x, height, Mathf.Sin(t + offsetFollow) * size + playerTransform.position.z);
             followObject.position = _trfollowObj;
 
-            _tr = new Vector3(Mathf.Sin(t) * Mathf.Cos(t) * size + playerTransform.position.x, heigth, Mathf.Sin(t) * size + playerTransform.position.z);
+            _tr = new Vector3(Mathf.Sin(t) * Mathf.Cos(t) * size + playerTransform.position.x, height, Mathf.Sin(t) * size + playerTransform.position.z);
             float lastXValue = xValue;
 
             xValue = Mathf.Sin(t) * Mathf.Cos(t);

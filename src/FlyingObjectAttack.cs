@@ -58,7 +58,7 @@ public class FlyingObjectAttack : MonoBehaviour
     bool startShooting;
     #endregion
 
-    #region Cors Methods
+    #region Core Methods
     void Start()
     {
         flyingObjectAnimations = GetComponent<FlyingObjectAnimations>();

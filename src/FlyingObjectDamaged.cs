@@ -20,7 +20,7 @@ public class FlyingObjectDamaged : MonoBehaviour
     [SerializeField]
     private List<SkinnedMeshRenderer> vehicleSkinRenderers;
 
-    private Coroutine flashCorountine;
+    private Coroutine flashCoroutine;
     private Color originalColour;
     
     /// <summary>
@@ -45,8 +45,8 @@ public class FlyingObjectDamaged : MonoBehaviour
         if(health <= 0)
            return;
         health -= damageAmount;
-        if(flashCorountine != null)
-            StopCoroutine(flashCorountine);
+        if(flashCoroutine != null)
+            StopCoroutine(flashCoroutine);
         
         if (health <= 0)
         {
@@ -55,7 +55,7 @@ public class FlyingObjectDamaged : MonoBehaviour
         }
         else
         {
-            flashCorountine = StartCoroutine(FlashDamage());
+            flashCoroutine = StartCoroutine(FlashDamage());
         }
     }
 

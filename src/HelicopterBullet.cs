@@ -129,7 +129,7 @@ public class HelicopterBullet : MonoBehaviour {
         if (isBomb) {
             helicopterSoundManager.PlayHelicopterExplosionSound ();
         } else {
-            helicopterSoundManager.PlaybulletExplosionSound();
+            helicopterSoundManager.PlayBulletExplosionSound();
         }
             
         GameObject explosion = bulletPooling.GetExplosion ();

@@ -14,7 +14,7 @@ public class HelicopterSoundManager : MonoBehaviour
         audioSource = GetComponent<AudioSource>();
     }
 
-    public void PlaybulletExplosionSound()
+    public void PlayBulletExplosionSound()
     {
         audioSource.PlayOneShot(bulletExplosionSound);
     }
