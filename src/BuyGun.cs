@@ -36,11 +36,11 @@ public class BuyGun : MonoBehaviour
 
 	private void Start()
 	{
-		this.currentObject = base.transform.gameObject;
+		this.currentObject = this.gameObject;
 		this.gunName = this.currentObject.name;
 		// Ownership is keyed by the GameObject's name, so items sharing a name share one flag; any
 		// stored value above zero counts as owned.
-		this.isPurchased = ((PlayerPrefs.GetInt(this.gunName, 0) <= 0) ? false : true);
+		this.isPurchased = PlayerPrefs.GetInt(this.gunName, 0) > 0;
 		this.goldAmount = PlayerPrefs.GetInt("Currency", 0);
 		GUI.depth = 2;
 		this.GunNameStyle.fontSize = Screen.width / 45;
@@ -52,12 +52,12 @@ public class BuyGun : MonoBehaviour
 		this.offset.x = this.offsetx;
 		this.offset.y = this.offsety;
 		GUI.backgroundColor = new Color(0f, 0f, 0f, 0f);
-		Vector3 vector = Camera.main.WorldToScreenPoint(this.currentObject.transform.position + this.offset);
+		Vector3 screenPosition = Camera.main.WorldToScreenPoint(this.currentObject.transform.position + this.offset);
 		// Two copies shifted 2 pixels left and right sit behind the main label as a shadow. Screen
 		// y is flipped because GUI y grows downward.
-		GUI.Label(new Rect(vector.x + 2f, (float)Screen.height - vector.y + 2f, 1f, 1f), this.gunInfo, this.GunBGStyle);
-		GUI.Label(new Rect(vector.x - 2f, (float)Screen.height - vector.y + 2f, 1f, 1f), this.gunInfo, this.GunBGStyle);
-		GUI.Label(new Rect(vector.x, (float)Screen.height - vector.y, 1f, 1f), this.gunInfo, this.GunNameStyle);
+		GUI.Label(new Rect(screenPosition.x + 2f, Screen.height - screenPosition.y + 2f, 1f, 1f), this.gunInfo, this.GunBGStyle);
+		GUI.Label(new Rect(screenPosition.x - 2f, Screen.height - screenPosition.y + 2f, 1f, 1f), this.gunInfo, this.GunBGStyle);
+		GUI.Label(new Rect(screenPosition.x, Screen.height - screenPosition.y, 1f, 1f), this.gunInfo, this.GunNameStyle);
 		if (!this.isPurchased)
 		{
 			this.gunInfo = this.gunCost.ToString();
@@ -66,7 +66,7 @@ public class BuyGun : MonoBehaviour
 		{
 			this.gunInfo = "Owned";
 		}
-		GUI.Label(new Rect(vector.x, (float)Screen.height - vector.y, 10f, 10f), this.gunInfo, this.GunNameStyle);
+		GUI.Label(new Rect(screenPosition.x, Screen.height - screenPosition.y, 10f, 10f), this.gunInfo, this.GunNameStyle);
 	}
 
 	private void OnMouseDown()
