@@ -6,12 +6,9 @@ using UnityEngine;
 /// </summary>
 public static class AppLovinManager
 {
-    
-    private static AppLovin appL;
     public static bool playAd(AppLovin appLovin)
     {
-        appL = AppLovinAdNetwork.myApplovin;
-        Debug.Log("Applovin conection:" + appL);
+        Debug.Log("Applovin conection:" + AppLovinAdNetwork.myApplovin);
         if (!appLovin.hasPreloadedInterstitial())
         {
             appLovin.preloadInterstitial();
@@ -34,8 +31,7 @@ public static class AppLovinManager
     /// </summary>
     public static bool playRewardedAd(AppLovin appLovin)
     {
-        appL = AppLovinAdNetwork.myApplovin;
-        Debug.Log("Applovin conection:" + appL);
+        Debug.Log("Applovin conection:" + AppLovinAdNetwork.myApplovin);
         if (!appLovin.isIncentInterstitialReady())
         {
             appLovin.loadIncentInterstitial();

@@ -7,10 +7,8 @@ public static class C16_3toC16SpiderBot {
         // extract C16_3 proxies
         TransformProxy c16_3TransformProxy = c16_3.components[0].proxy as TransformProxy;
         NavMeshAgentProxy c16_3NavMeshAgentProxy = c16_3.components[1].proxy as NavMeshAgentProxy;
-        BoxColliderProxy c16_3BoxColliderProxy = c16_3.components[2].proxy as BoxColliderProxy;
         ExplosiveObjectProxy c16_3ExplosiveObjectProxy = c16_3.components[3].proxy as ExplosiveObjectProxy;
         EnemyProxy c16_3EnemyProxy = c16_3.components[4].proxy as EnemyProxy;
-        EnemyStateMachineProxy c16_3EnemyStateMachineProxy = c16_3.components[5].proxy as EnemyStateMachineProxy;
         StatsProxy c16_3StatsProxy = c16_3.components[6].proxy as StatsProxy;
         AudioSourceProxy c16_3AudioSourceProxy = c16_3.components[7].proxy as AudioSourceProxy;
         // extract C16 proxies
@@ -18,7 +16,6 @@ public static class C16_3toC16SpiderBot {
         ExplosiveObjectProxy c16ExplosiveObjectProxy = c16.components[3].proxy as ExplosiveObjectProxy;
         EnemyProxy c16EnemyProxy = c16.components[4].proxy as EnemyProxy;
         StatsProxy c16StatsProxy = c16.components[6].proxy as StatsProxy;
-        RigidbodyProxy c16RigidbodyProxy = c16.components[8].proxy as RigidbodyProxy;
 
         c16.prefabDetails = c16_3.prefabDetails;
         c16.name = c16_3.name;

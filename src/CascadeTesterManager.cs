@@ -22,7 +22,7 @@ public class CascadeTesterManager : MonoBehaviour
 
 	public void PlayAd(string placement)
 	{
-		AdCentral.ShowAd(placement.ToString());
+		AdCentral.ShowAd(placement);
 	}
 
     public void ToggleLeftColumn()

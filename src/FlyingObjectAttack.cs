@@ -121,8 +121,6 @@ public class FlyingObjectAttack : MonoBehaviour
 
     public void Shoot(Vector3 playerPosition)
     {
-        Vector3 bulletDirection = playerPosition - bulletInstantiationTransform.position;
-
         float distFromPlayerToMe = Vector3.Distance(playerPosition, transform.position);
         float trueRangeAngle = inaccuracyDegree * Mathf.PI / 180;
         float trueRange = distFromPlayerToMe * Mathf.Tan(trueRangeAngle);
@@ -133,7 +131,6 @@ public class FlyingObjectAttack : MonoBehaviour
         ghostObject.position = randomInaccuracy;
         ghostObject.LookAt(transform);
 
-        Vector3 intVector = ghostObject.localPosition;
         bulletInstantiationTransform.LookAt(ghostObject);
         Vector3 singleTurretForwardDirection2 = randomInaccuracy - bulletInstantiationTransform.position;
         Debug.DrawRay(bulletInstantiationTransform.transform.position, singleTurretForwardDirection2 * attackRange, Color.yellow);

@@ -58,7 +58,7 @@ public class LeaderboardUserDataManager : MonoBehaviour
                 }
 
                 ranks[index] = playerScore.rank.ToString();
-                scores[index] = playerScore.formattedValue.ToString();
+                scores[index] = playerScore.formattedValue;
             });
         }
     }

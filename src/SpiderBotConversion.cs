@@ -14,8 +14,6 @@ public static class SpiderBotConversion {
         NavMeshAgentProxy c16NavMeshAgentProxy = c16.components[1].proxy as NavMeshAgentProxy;
         ExplosiveObjectProxy c16ExplosiveObjectProxy = c16.components[3].proxy as ExplosiveObjectProxy;
         EnemyProxy c16EnemyProxy = c16.components[4].proxy as EnemyProxy;
-        StatsProxy c16StatsProxy = c16.components[6].proxy as StatsProxy;
-        RigidbodyProxy c16RigidbodyProxy = c16.components[8].proxy as RigidbodyProxy;
 
         c16.prefabDetails = c10.prefabDetails;
         c16.name = c10.name;

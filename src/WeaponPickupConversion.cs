@@ -7,20 +7,15 @@ public static class WeaponPickupConversion {
         Debug.Log("C10 components length: " + c10.components.Length);
         foreach (ComponentDetails d in c10.components)
         {
-            Debug.Log(d.ToString());
+            Debug.Log(d);
         }
 
         // extract C10 proxies
         TransformProxy c10TransformProxy = c10.components[0].proxy as TransformProxy;
-        BoxColliderProxy c10BoxColliderProxy = c10.components[1].proxy as BoxColliderProxy;
         WeaponPickupProxy c10WeaponPickupProxy = c10.components[2].proxy as WeaponPickupProxy;
-        RigidbodyProxy c10RigidbodyProxy = c10.components[3].proxy as RigidbodyProxy;
 
         // extract C17 proxies
         Debug.Log("C17 components length: " + c17.components.Length);
-        TransformProxy c17TransformProxy = c17.components[0].proxy as TransformProxy;
-        BoxColliderProxy c17BoxColliderProxy = c17.components[1].proxy as BoxColliderProxy;
-        RigidbodyProxy c17RigidbodyProxy = c17.components[2].proxy as RigidbodyProxy;
         WeaponPickupC17Proxy c17WeaponPickupC17Proxy = c17.components[3].proxy as WeaponPickupC17Proxy;
 
         c17.prefabDetails = c10.prefabDetails;
