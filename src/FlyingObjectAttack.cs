@@ -98,7 +98,7 @@ public class FlyingObjectAttack : MonoBehaviour
         float opp = transform.position.y - (playerPosition.y + heightOffset); 
         float adj = Vector3.Distance(new Vector3(transform.position.x, 0, transform.position.z), new Vector3(playerPosition.x, 0, playerPosition.z));
         float angleRadians = Mathf.Atan(opp / adj);
-        float angleDegrees = (180f * angleRadians) / Mathf.PI;
+        float angleDegrees = angleRadians * Mathf.Rad2Deg;
         frontTiltDegrees = flyingObjectAnimations.GetFrontTiltDegrees();
         float angleValue = angleDegrees - frontTiltDegrees;
         angleValue = Mathf.Clamp(angleValue, minmumTurretRotation, maximumTurretRotation);
@@ -122,7 +122,7 @@ public class FlyingObjectAttack : MonoBehaviour
     public void Shoot(Vector3 playerPosition)
     {
         float distFromPlayerToMe = Vector3.Distance(playerPosition, transform.position);
-        float trueRangeAngle = inaccuracyDegree * Mathf.PI / 180;
+        float trueRangeAngle = inaccuracyDegree * Mathf.Deg2Rad;
         float trueRange = distFromPlayerToMe * Mathf.Tan(trueRangeAngle);
         Vector3 randomInaccuracy = playerPosition;
 

@@ -275,7 +275,7 @@ public class NewRadarScript : MonoBehaviour
             arrow.transform.parent = navBlip.transform;
             arrow.transform.localScale = new Vector3 (arrowsSize, arrowsSize, arrowsSize);
             arrow.transform.localPosition = Vector3.zero;
-            arrow.transform.localEulerAngles = new Vector3(0, 0, 0);
+            arrow.transform.localEulerAngles = Vector3.zero;
 
             arrow.AddComponent<Image> ().sprite = upArrow;
             arrow.GetComponent<Image> ().color = upArrowColor;
@@ -314,7 +314,7 @@ public class NewRadarScript : MonoBehaviour
                     arrow.transform.parent = navBlip.transform;
                     arrow.transform.localScale = new Vector3 (specialArrowSize, specialArrowSize, specialArrowSize);
                     arrow.transform.localPosition = Vector3.zero;
-                    arrow.transform.localEulerAngles = new Vector3 (0, 0, 0);
+                    arrow.transform.localEulerAngles = Vector3.zero;
 
                     arrow.AddComponent<Image> ().sprite = upArrow;
                     arrow.GetComponent<Image> ().color = specialUpArrowColor;
