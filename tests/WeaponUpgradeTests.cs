@@ -134,7 +134,7 @@ public class WeaponUpgradeTests
         Assert.Equal(50, BlockCurrency.Balance);
     }
 
-    // Needs AdCentral.ShowAd (the Ads issue) to show "Ad5Death" through the AdMob stand-in.
+    // AdCentral.ShowAd shows "Ad5Death" through the AdMob stand-in.
     [Fact]
     public void FreeCubesAndPlus_ShowTheAdAndAddTheReward_MagicAdds100()
     {
